@@ -57,14 +57,15 @@ Options
 
                 if (overWrite.IsMatch(o))
                 {
-                    // Splits on both '-' and '.', so "-CONFIG.ADDRESS" gives ["", "CONFIG",
-                    // "ADDRESS"]. A section or key that contains either character moves the parts
-                    // out of place.
-                    string[] kv = o.Split("-.".ToArray());
+                    // Drops the leading '-' and splits at the first '.', so "-CONFIG.ADDRESS" gives
+                    // ["CONFIG", "ADDRESS"]; a '-' in either part and a '.' in the key are kept.
+                    string[] kv = o.Substring(1).Split(new[] { '.' }, 2);
 
-                    // Takes the next argument as the value. If the flag is the last argument, the
-                    // index is out of range.
-                    this.option[kv[1], kv[2]] = arg[i + 1];
+                    // Takes the next argument as the value. A flag with no value after it is ignored.
+                    if (i + 1 < arg.Length)
+                    {
+                        this.option[kv[0], kv[1]] = arg[i + 1];
+                    }
 
                     // call next "i" - value
                     i++;
@@ -80,8 +81,11 @@ Options
                             throw new Exception("Option '-c' and '-nc' can not be used simultaneously");
                         }
 
-                        // Same as above: a trailing -c with no file name goes past the end of arg.
-                        configFile = arg[i + 1];
+                        // A trailing -c with no file name leaves the default file in use.
+                        if (i + 1 < arg.Length)
+                        {
+                            configFile = arg[i + 1];
+                        }
                         i++;
                     }
                     else if (o == "-nc")
