@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Text.RegularExpressions;
 using ReportingExecutorLib.Configuration;
 
@@ -48,14 +47,14 @@ Options
         {
             // Matches "-section.key". It is checked before the plain option pattern so that dotted
             // arguments are never treated as -c or -nc.
-            Regex overWrite = new Regex(@"^-.+\..+");
-            Regex option = new Regex(@"^-.+");
+            Regex overWritePattern = new Regex(@"^-.+\..+");
+            Regex optionPattern = new Regex(@"^-.+");
 
             for (int i = 0; i < arg.Length; i++)
             {
                 string o = arg[i];
 
-                if (overWrite.IsMatch(o))
+                if (overWritePattern.IsMatch(o))
                 {
                     // Drops the leading '-' and splits at the first '.', so "-CONFIG.ADDRESS" gives
                     // ["CONFIG", "ADDRESS"]; a '-' in either part and a '.' in the key are kept.
@@ -70,7 +69,7 @@ Options
                     // call next "i" - value
                     i++;
                 }
-                else if (option.IsMatch(o))
+                else if (optionPattern.IsMatch(o))
                 {
                     // Unknown options that start with '-' fall through and are ignored. They do
                     // not consume the next argument.
