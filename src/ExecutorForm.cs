@@ -44,10 +44,10 @@ namespace ExecutorForm
 
                 // 옵션 추출
                 OptionParser option = new OptionParser();
-                ReportingExecutorLib.Configuration.Config optionConfig = option.Parse(args);
+                Config optionConfig = option.Parse(args);
 
                 // 설정파일 추출
-                ReportingExecutorLib.Configuration.Config config = null;
+                Config config = null;
                 EngineLog.Debug("[Executor] Server Configurating...");
                 // Precedence is -nc first, then -c, then the default file name from resources. The
                 // parser rejects -c together with -nc, so at most one branch is chosen by the
@@ -62,8 +62,7 @@ namespace ExecutorForm
                 }
                 else
                 {
-                    string filename = Properties.Resources.ConfigFilename;
-                    config = ConfigFactory.InitInstance(filename);
+                    config = ConfigFactory.InitInstance(Properties.Resources.ConfigFilename);
                 }
                 EngineLog.Debug("[Executor] Server Configurating...ok");
 
