@@ -56,7 +56,7 @@ namespace ExecutorForm
                 {
                     config = ConfigFactory.GetInstance().Reset();
                 }
-                else if (ConfigFileExists(option))
+                else if (ConfigFileGiven(option))
                 {
                     config = ConfigFactory.InitInstance(option.ConfigFile);
                 }
@@ -98,7 +98,7 @@ namespace ExecutorForm
             }
         }
 
-        private static bool ConfigFileExists(OptionParser p)
+        private static bool ConfigFileGiven(OptionParser p)
         {
             // An empty -c value counts as no file given, so the default file name is used.
             return p.ConfigFile != null && p.ConfigFile != "";
